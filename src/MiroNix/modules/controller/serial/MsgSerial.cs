@@ -1,0 +1,8 @@
+using MiroNix.modules.controller.messages;
+
+namespace MiroNix.modules.controller.serial
+{
+    class MsgSerial : Msg
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace MiroNix.modules.controller.serial
+{
+    public class SerialDisposedException : Exception
+    {
+        public SerialDisposedException()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MiroNix.modules.controller.threadmanager
+{
+	public interface IBusyThread<T> : IDisposable
+	{
+		void Enqueue(T item);
+	}
+}

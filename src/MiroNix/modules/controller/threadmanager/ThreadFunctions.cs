@@ -1,0 +1,4 @@
+namespace MiroNix.modules.controller.threadmanager
+{
+	public delegate void threadExitFunction();
+}
