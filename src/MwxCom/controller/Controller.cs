@@ -11,7 +11,6 @@ namespace MwxCom.controller
 
     using MiroNix.modules.controller.inout;
     using MiroNix.globals.Events;
-    using MiroNix.modules.controller.addinit;
     using MiroNix.modules.view.inout;
     using MiroNix.modules.controller.messages;
     using MiroNix.modules.view.messages;
@@ -253,7 +252,7 @@ namespace MwxCom.controller
 
             //create comselector
             IComSelector h_ComSelector = SerialFactory.newComselector(
-                InOutFactory.newIInOutDict()
+                InOutFactory.newIInOutDict(null, null)
                 .addIView(new ViewComboDict(h_FormMain.cmbComport)),
                 Application.CommonAppDataPath + @"\SerialConfig.xml");
 

@@ -371,7 +371,7 @@ namespace FxCom.modules.controller.ProtocolFx
 
 
             /// <summary>
-            /// Polled every cycle until the user answers. With NO_REQUEST it returns false and
+            /// Polled every cycle until the user answers. With NONE it returns false and
             /// stays in CONFIRM.
             /// </summary>
             private bool actionConfirm()
@@ -957,7 +957,7 @@ namespace FxCom.modules.controller.ProtocolFx
             /// </summary>
             private bool actionAborted()
             {
-                if (mMsgBox.getInput() != FirmwareUpdateMsgBox.Input.NO_REQUEST)
+                if (mMsgBox.getInput() != FirmwareUpdateMsgBox.Input.NONE)
                 {
                     try
                     {

@@ -18,8 +18,8 @@ namespace MiroNix.modules.view.inout
 			h_Control = h_Ctrl;
 			h_Control.Leave += leaveControl;
 			h_Control.SelectedIndexChanged += selectedChanged;
+			// Bound once items arrive: Mono's BindingSource throws on an empty dictionary.
 			h_Dictionary = new Dictionary<object, string>();
-			h_Control.DataSource = new BindingSource ( h_Dictionary, null);
 			b_SelectedChangedEventEnable = true;
 		}
 
@@ -34,7 +34,7 @@ namespace MiroNix.modules.view.inout
 				h_Dictionary = e.Items;
 				// A new BindingSource is needed so the combo box rebinds to the new dictionary
 				// instance.
-				h_Control.DataSource = new BindingSource(h_Dictionary, null);
+				h_Control.DataSource = h_Dictionary.Count > 0 ? new BindingSource(h_Dictionary, null) : null;
 				// DisplayMember and ValueMember are only set when there are entries to bind to.
 				if (h_Dictionary.Count > 0)
 				{
