@@ -92,14 +92,14 @@ namespace MwxCom
             this.cmbComport.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cmbComport.Location = new System.Drawing.Point(12, 32);
             this.cmbComport.Name = "cmbComport";
-            this.cmbComport.Size = new System.Drawing.Size(120, 28);
+            this.cmbComport.Size = new System.Drawing.Size(160, 28);
             this.cmbComport.TabIndex = 1;
             // 
             // lblPortStatus
             // 
             this.lblPortStatus.AutoSize = true;
             this.lblPortStatus.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblPortStatus.Location = new System.Drawing.Point(140, 36);
+            this.lblPortStatus.Location = new System.Drawing.Point(180, 36);
             this.lblPortStatus.Name = "lblPortStatus";
             this.lblPortStatus.Size = new System.Drawing.Size(120, 20);
             this.lblPortStatus.TabIndex = 2;

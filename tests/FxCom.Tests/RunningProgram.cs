@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using MwxCom;
+using MwxCom.controller;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,19 +13,25 @@ using Xunit;
 namespace FxCom.Tests
 {
     /// <summary>
-    /// Runs Program.Main on a thread of its own and lets a test use the main window as a user does:
-    /// every call on a control goes through the window's own thread.
+    /// Runs the program on a thread of its own as Program.Main does, and lets a test use the main
+    /// window as a user does: every call on a control goes through the window's own thread.
     /// </summary>
     internal sealed class RunningProgram : IDisposable
     {
         public Form1 Form { get; private set; }
         private readonly Thread h_MainThread;
+        private Controller h_Controller;
 
         public RunningProgram()
         {
-            MethodInfo main = typeof(Form1).Assembly.GetType("MwxCom.Program")
-                .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
-            h_MainThread = new Thread(() => main.Invoke(null, null));
+            h_MainThread = new Thread(() =>
+            {
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+                h_Controller = new Controller();
+                h_Controller.runApp();
+                Application.Exit();
+            });
             h_MainThread.SetApartmentState(ApartmentState.STA);
             h_MainThread.Start();
             Form1 form = null;
@@ -114,6 +121,20 @@ namespace FxCom.Tests
             box.Invoke(new Action(() => box.Controls.OfType<Button>().First().PerformClick()));
             Assert.True(WaitFor(() => box.IsDisposed || !box.Visible), "the message box stayed open");
             return text;
+        }
+
+        /// <summary>
+        /// What the end of the process does to the port selector: its finalizer stores the port.
+        /// </summary>
+        public void FinalizeAsTheProcessEnds()
+        {
+            object connection = Field(h_Controller, "h_FxConnection");
+            ((IDisposable)Field(connection, "h_ComSelector")).Dispose();
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         public bool Ended(int milliSeconds = 15000)
