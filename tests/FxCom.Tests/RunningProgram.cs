@@ -101,6 +101,38 @@ namespace FxCom.Tests
             Form.BeginInvoke(new Action(() => item.PerformClick()));
         }
 
+        /// <summary>
+        /// Types text into a box and presses Enter.
+        /// </summary>
+        public void Type(Func<TextBox> box, string text)
+        {
+            Do(() =>
+            {
+                box().Focus();
+                box().Text = text;
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(box(), new object[] { new KeyEventArgs(Keys.Return) });
+            });
+        }
+
+        /// <summary>
+        /// Drags a track bar's thumb to value.
+        /// </summary>
+        public void Slide(Func<TrackBar> bar, int value)
+        {
+            Do(() =>
+            {
+                bar().Value = value;
+                typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(bar(), new object[] { EventArgs.Empty });
+            });
+        }
+
+        public void Press(Func<Button> button)
+        {
+            Do(() => button().PerformClick());
+        }
+
         public void ChoosePort(string port)
         {
             Assert.True(WaitFor(() => Get(() => Form.cmbComport.Items.Count > 1)), "no port is listed");
