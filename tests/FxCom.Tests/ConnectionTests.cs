@@ -49,21 +49,24 @@ namespace FxCom.Tests
         }
 
         [Fact]
-        public void ADeviceThatStopsAnsweringShowsTheFaultAndNoneAsksForAPort()
+        public void ADeviceThatStopsAnsweringOrAPortThatCantBeOpenedShowTheFault()
         {
             using (var device = new LightSourceStandIn("F5000MED v1.00"))
             using (var program = new RunningProgram())
             {
+                // Between the faults the program tries again and shows "Connecting ...".
                 var shown = new List<string>();
                 program.Do(() => program.Form.lblPortStatus.TextChanged += (s, e) => shown.Add(program.Form.lblPortStatus.Text));
                 program.ChoosePort(LightSourceStandIn.Port);
                 program.WaitForText(() => program.Form.lblPortStatus, "Connected to device.");
-                device.End();
-                Assert.True(RunningProgram.WaitFor(() => program.Get(() => shown.Contains("Communication error!") || shown.Contains("Cannot open com-port."))));
+                device.Signal("STOP");
+                Assert.True(RunningProgram.WaitFor(() => program.Get(() => shown.Contains("Communication error!"))));
+                Assert.False(new Form1Groups(program).Enabled("grpBrightnessControl"));
+                device.Signal("KILL");
+                Assert.True(RunningProgram.WaitFor(() => program.Get(() => shown.Contains("Cannot open com-port."))));
 
                 program.ChoosePort("<none>");
                 program.WaitForText(() => program.Form.lblPortStatus, "Please select com-port.");
-                Assert.False(new Form1Groups(program).Enabled("grpBrightnessControl"));
             }
         }
 

@@ -62,16 +62,24 @@ namespace FxCom.Tests
             Assert.True(RunningProgram.WaitFor(() => Count(line) > 0), "the stand-in did not print \"" + line + "\"");
         }
 
-        public void End()
+        /// <summary>
+        /// STOP: the device stops answering; KILL: it ends and leaves its port behind, which can't
+        /// be opened; TERM: it ends and takes its port away.
+        /// </summary>
+        public void Signal(string signal)
         {
-            Process.Start("kill", "-TERM " + h_Process.Id).WaitForExit();
-            h_Process.WaitForExit(5000);
+            Process.Start("kill", "-" + signal + " " + h_Process.Id).WaitForExit();
         }
 
         public void Dispose()
         {
             if (!h_Process.HasExited)
-                End();
+            {
+                Signal("CONT");
+                Signal("TERM");
+            }
+            h_Process.WaitForExit(5000);
+            File.Delete(Port);
         }
     }
 }

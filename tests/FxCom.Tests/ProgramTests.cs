@@ -53,9 +53,10 @@ namespace FxCom.Tests
         {
             using (var program = new RunningProgram())
             {
-                program.Click("Help", "Info");
+                IAsyncResult click = program.Click("Help", "Info");
                 string text = RunningProgram.TakeMessageBox();
                 Assert.NotNull(text);
+                Assert.True(click.AsyncWaitHandle.WaitOne(15000), "the message box did not return");
                 Assert.StartsWith("FxCom Version: " + typeof(MwxCom.Form1).Assembly.GetName().Version, text);
                 Assert.Contains("F5000MED v1.01" + Environment.NewLine + "F5100IND v1.02" + Environment.NewLine, text);
             }

@@ -93,12 +93,13 @@ namespace FxCom.Tests
         }
 
         /// <summary>
-        /// Clicks a menu item without waiting for what it opens.
+        /// Clicks a menu item without waiting for what it opens; the result completes once the
+        /// click's handler has returned.
         /// </summary>
-        public void Click(params string[] path)
+        public IAsyncResult Click(params string[] path)
         {
             ToolStripMenuItem item = Menu(path);
-            Form.BeginInvoke(new Action(() => item.PerformClick()));
+            return Form.BeginInvoke(new Action(() => item.PerformClick()));
         }
 
         /// <summary>

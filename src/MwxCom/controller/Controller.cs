@@ -514,6 +514,8 @@ namespace MwxCom.controller
                 if (!this.h_FormTrimMinCurrent.Visible)
                 {
                     this.h_FormTrimMinCurrent.ShowDialog();
+                    // Mono leaves the owner disabled when a modal dialog is hidden, not closed.
+                    this.h_FormMain.Enabled = true;
                 }
             }
             else
