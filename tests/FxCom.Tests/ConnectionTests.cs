@@ -22,13 +22,9 @@ namespace FxCom.Tests
         public void ConnectsAndEnablesTheGroupsOfTheDevicesLevel(string identification, bool strobe, bool trim)
         {
             using (var device = new LightSourceStandIn(identification))
-            using (var program = new RunningProgram())
+            using (var program = RunningProgram.Connected(identification))
             {
-                program.ChoosePort(LightSourceStandIn.Port);
-                program.WaitForText(() => program.Form.txtDevice, identification);
-                program.WaitForText(() => program.Form.lblPortStatus, "Connected to device.");
                 Form1Groups form = new Form1Groups(program);
-                Assert.True(RunningProgram.WaitFor(() => form.Enabled("grpBrightnessControl")));
                 Assert.True(new[] { "grpSettings", "grpLightSourceState", "grpLampControl" }.All(form.Enabled));
                 Assert.Equal(strobe, form.Enabled("grpStrobeControl"));
                 Assert.Equal(trim, program.Get(() => program.Menu("Tools", "Trim minimal brightness").Enabled));
@@ -108,11 +104,8 @@ namespace FxCom.Tests
             try
             {
                 using (var device = new LightSourceStandIn("F7000 v0.5"))
-                using (var program = new RunningProgram())
+                using (var program = RunningProgram.Connected("F7000 v0.5"))
                 {
-                    program.ChoosePort(LightSourceStandIn.Port);
-                    program.WaitForText(() => program.Form.txtDevice, "F7000 v0.5");
-                    Assert.True(RunningProgram.WaitFor(() => new Form1Groups(program).Enabled("grpBrightnessControl")));
                     Assert.False(new Form1Groups(program).Enabled("grpStrobeControl"));
                 }
             }

@@ -11,29 +11,20 @@ namespace FxCom.Tests
     /// </summary>
     public class ControlTests
     {
-        private static RunningProgram Connect(LightSourceStandIn device, string identification)
-        {
-            var program = new RunningProgram();
-            program.ChoosePort(LightSourceStandIn.Port);
-            program.WaitForText(() => program.Form.txtDevice, identification);
-            Assert.True(RunningProgram.WaitFor(() => program.Get(() => program.Form.grpBrightnessControl.Enabled)));
-            return program;
-        }
-
         [Fact]
         public void BrightnessFromTheBoxTheTrackBarAndTheButtons()
         {
             using (var device = new LightSourceStandIn("F5000MED v1.00"))
-            using (var program = Connect(device, "F5000MED v1.00"))
+            using (var program = RunningProgram.Connected("F5000MED v1.00"))
             {
                 Form1 form = program.Form;
-                program.Type(() => form.txtBrightness, "70");
+                RunningProgram.Type(form.txtBrightness, "70");
                 device.WaitFor("> B70");
                 program.WaitForText(() => form.txtStateBrightness, "70");
                 Assert.True(RunningProgram.WaitFor(() => program.Get(() => form.btn70.BackColor) == Color.Yellow));
                 Assert.NotEqual(Color.Yellow, program.Get(() => form.btn50.BackColor));
 
-                program.Slide(() => form.trkBrightness, 35);
+                RunningProgram.Slide(form.trkBrightness, 35);
                 device.WaitFor("> B35");
                 program.WaitForText(() => form.txtStateBrightness, "35");
 
@@ -51,17 +42,17 @@ namespace FxCom.Tests
         public void ABrightnessOutOfRangeIsHeldAndTextThatIsNoNumberIsIgnored()
         {
             using (var device = new LightSourceStandIn("F5100IND v1.00"))
-            using (var program = Connect(device, "F5100IND v1.00"))
+            using (var program = RunningProgram.Connected("F5100IND v1.00"))
             {
                 Form1 form = program.Form;
-                program.Type(() => form.txtBrightness, "150");
+                RunningProgram.Type(form.txtBrightness, "150");
                 device.WaitFor("> B100");
                 program.WaitForText(() => form.txtBrightness, "100");
-                program.Type(() => form.txtBrightness, "-5");
+                RunningProgram.Type(form.txtBrightness, "-5");
                 device.WaitFor("> B0");
                 program.WaitForText(() => form.txtBrightness, "0");
 
-                program.Type(() => form.txtBrightness, "bright");
+                RunningProgram.Type(form.txtBrightness, "bright");
                 program.WaitForText(() => form.txtBrightness, "0");
                 Assert.Equal(1, device.Count("> B0"));
                 Assert.Equal(0, program.Get(() => form.trkBrightness.Value));
@@ -75,7 +66,7 @@ namespace FxCom.Tests
         public void OnAndOffSwitchTheLight(string identification, string off, string on)
         {
             using (var device = new LightSourceStandIn(identification))
-            using (var program = Connect(device, identification))
+            using (var program = RunningProgram.Connected(identification))
             {
                 Form1 form = program.Form;
                 program.WaitForText(() => form.lblLampEnable, "LED On");
@@ -98,7 +89,7 @@ namespace FxCom.Tests
         public void PanelLockLocksTheDevicesPanel()
         {
             using (var device = new LightSourceStandIn("F5000 v2.1"))
-            using (var program = Connect(device, "F5000 v2.1"))
+            using (var program = RunningProgram.Connected("F5000 v2.1"))
             {
                 program.Do(() => program.Form.chkPanelLock.Checked = true);
                 device.WaitFor("> L1");
@@ -118,7 +109,7 @@ namespace FxCom.Tests
             string errors, bool lightGuideOk, bool tempOk)
         {
             using (var device = new LightSourceStandIn(identification, options))
-            using (var program = Connect(device, identification))
+            using (var program = RunningProgram.Connected(identification))
             {
                 Form1 form = program.Form;
                 program.WaitForText(() => form.txtErrorReports, errors);
@@ -133,7 +124,7 @@ namespace FxCom.Tests
         public void StrobeModeRunLevelPeriodFrequencyAndPulse()
         {
             using (var device = new LightSourceStandIn("F5000 v2.1"))
-            using (var program = Connect(device, "F5000 v2.1"))
+            using (var program = RunningProgram.Connected("F5000 v2.1"))
             {
                 Form1 form = program.Form;
                 program.Do(() => form.chkStrobeEnable.Checked = true);
@@ -148,15 +139,15 @@ namespace FxCom.Tests
                 device.WaitFor("> SL70");
                 program.WaitForText(() => form.txtStateStrobeBrightness, "70");
 
-                program.Type(() => form.txtPeriode, "25.5");
+                RunningProgram.Type(form.txtPeriode, "25.5");
                 device.WaitFor("> SE25.5");
                 program.WaitForText(() => form.txtFrequency, "39.2157");
 
-                program.Type(() => form.txtFrequency, "20");
+                RunningProgram.Type(form.txtFrequency, "20");
                 device.WaitFor("> SE50.0");
                 program.WaitForText(() => form.txtPeriode, "50.0");
 
-                program.Type(() => form.txtDuty, "3.5");
+                RunningProgram.Type(form.txtDuty, "3.5");
                 device.WaitFor("> SP3.5");
 
                 program.Do(() => form.chkStrobeEnable.Checked = false);

@@ -40,6 +40,21 @@ namespace FxCom.Tests
             Form = form;
         }
 
+        /// <summary>
+        /// Starts the program and chooses the device stand-in's port; returns once the device is
+        /// connected and, unless it waits in its bootloader, its groups are enabled.
+        /// </summary>
+        public static RunningProgram Connected(string identification)
+        {
+            var program = new RunningProgram();
+            program.ChoosePort(LightSourceStandIn.Port);
+            program.WaitForText(() => program.Form.txtDevice, identification);
+            program.WaitForText(() => program.Form.lblPortStatus, "Connected to device.");
+            if (!identification.StartsWith("BL "))
+                Assert.True(WaitFor(() => program.Get(() => program.Form.grpBrightnessControl.Enabled)));
+            return program;
+        }
+
         public static bool WaitFor(Func<bool> condition, int milliSeconds = 15000)
         {
             Stopwatch watch = Stopwatch.StartNew();
@@ -105,28 +120,28 @@ namespace FxCom.Tests
         /// <summary>
         /// Types text into a box and presses Enter.
         /// </summary>
-        public void Type(Func<TextBox> box, string text)
+        public static void Type(TextBox box, string text)
         {
-            Do(() =>
+            box.Invoke(new Action(() =>
             {
-                box().Focus();
-                box().Text = text;
+                box.Focus();
+                box.Text = text;
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(box(), new object[] { new KeyEventArgs(Keys.Return) });
-            });
+                    .Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+            }));
         }
 
         /// <summary>
         /// Drags a track bar's thumb to value.
         /// </summary>
-        public void Slide(Func<TrackBar> bar, int value)
+        public static void Slide(TrackBar bar, int value)
         {
-            Do(() =>
+            bar.Invoke(new Action(() =>
             {
-                bar().Value = value;
+                bar.Value = value;
                 typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(bar(), new object[] { EventArgs.Empty });
-            });
+                    .Invoke(bar, new object[] { EventArgs.Empty });
+            }));
         }
 
         public void Press(Func<Button> button)

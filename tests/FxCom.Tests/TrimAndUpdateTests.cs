@@ -12,15 +12,6 @@ namespace FxCom.Tests
     /// </summary>
     public class TrimAndUpdateTests
     {
-        private static RunningProgram Connect(string identification)
-        {
-            var program = new RunningProgram();
-            program.ChoosePort(LightSourceStandIn.Port);
-            program.WaitForText(() => program.Form.txtDevice, identification);
-            program.WaitForText(() => program.Form.lblPortStatus, "Connected to device.");
-            return program;
-        }
-
         private static T OpenForm<T>() where T : Form
         {
             T form = null;
@@ -44,7 +35,7 @@ namespace FxCom.Tests
         public void TrimSetsTheCurrentSavesAndCancels()
         {
             using (var device = new LightSourceStandIn("F5000MED v1.00"))
-            using (var program = Connect("F5000MED v1.00"))
+            using (var program = RunningProgram.Connected("F5000MED v1.00"))
             {
                 Assert.True(RunningProgram.WaitFor(() => program.Get(() => program.Menu("Tools", "Trim minimal brightness").Enabled)));
                 program.Click("Tools", "Trim minimal brightness");
@@ -54,12 +45,7 @@ namespace FxCom.Tests
                 device.WaitFor("> PWR1");
                 Assert.True(RunningProgram.WaitFor(() => trim.Invoke(new Func<string>(() => trim.txtMinCurrent.Text)).Equals("0.099")));
 
-                In(trim, t =>
-                {
-                    t.txtMinCurrent.Text = "0.500";
-                    typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                        .Invoke(t.txtMinCurrent, new object[] { new KeyEventArgs(Keys.Return) });
-                });
+                RunningProgram.Type(trim.txtMinCurrent, "0.500");
                 device.WaitFor("> ICAL3917");
                 Assert.True(RunningProgram.WaitFor(() => trim.Invoke(new Func<string>(() => trim.txtMinCurrent.Text)).Equals("0.501")));
 
@@ -72,12 +58,8 @@ namespace FxCom.Tests
                 program.Click("Tools", "Trim minimal brightness");
                 trim = OpenForm<FormTrimMinCurrent>();
                 Assert.True(RunningProgram.WaitFor(() => device.Count("> L1") == 2));
-                In(trim, t =>
-                {
-                    t.trkMinCurrent.Value = t.trkMinCurrent.Maximum - 3950 + t.trkMinCurrent.Minimum;
-                    typeof(TrackBar).GetMethod("OnScroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                        .Invoke(t.trkMinCurrent, new object[] { EventArgs.Empty });
-                });
+                // The track bar is inverted: its thumb stands at Maximum - value + Minimum.
+                RunningProgram.Slide(trim.trkMinCurrent, 4012 - 3950 + 3816);
                 device.WaitFor("> ICAL3950");
                 In(trim, t => t.btnMinCurrentCancel.PerformClick());
                 Assert.True(RunningProgram.WaitFor(() => device.Count("> ICAL3917") >= 2), "cancel did not send back the saved value");
@@ -90,7 +72,7 @@ namespace FxCom.Tests
         public void FirmwareUpdateStreamsChecksProgramsAndReconnects()
         {
             using (var device = new LightSourceStandIn("F5000MED v1.00"))
-            using (var program = Connect("F5000MED v1.00"))
+            using (var program = RunningProgram.Connected("F5000MED v1.00"))
             {
                 Assert.True(RunningProgram.WaitFor(() => program.Get(() => program.Menu("Tools", "Firmware Update").Enabled)));
                 program.Click("Tools", "Firmware Update");
@@ -115,7 +97,7 @@ namespace FxCom.Tests
         public void ADeviceInItsBootloaderIsOfferedTheTargetAndCancelSendsNothing()
         {
             using (var device = new LightSourceStandIn("BL F5000MED v1.10"))
-            using (var program = Connect("BL F5000MED v1.10"))
+            using (var program = RunningProgram.Connected("BL F5000MED v1.10"))
             {
                 Assert.True(RunningProgram.WaitFor(() => program.Get(() => program.Menu("Tools", "Firmware Update").Enabled)));
                 program.Click("Tools", "Firmware Update");
@@ -132,7 +114,7 @@ namespace FxCom.Tests
         public void AFailedCheckShowsItsErrorAndWaitsForOk()
         {
             using (var device = new LightSourceStandIn("F5000MED v1.00", "--fail-check"))
-            using (var program = Connect("F5000MED v1.00"))
+            using (var program = RunningProgram.Connected("F5000MED v1.00"))
             {
                 Assert.True(RunningProgram.WaitFor(() => program.Get(() => program.Menu("Tools", "Firmware Update").Enabled)));
                 program.Click("Tools", "Firmware Update");
