@@ -20,11 +20,6 @@ namespace FxCom.Tests
             return form;
         }
 
-        private static void In<T>(T form, Action<T> action) where T : Form
-        {
-            form.Invoke(new Action(() => action(form)));
-        }
-
         private static void AssertMainWindowBack(RunningProgram program)
         {
             Assert.True(RunningProgram.WaitFor(() => program.Get(() => program.Form.Visible && program.Form.Enabled)),
@@ -43,13 +38,13 @@ namespace FxCom.Tests
                 device.WaitFor("> L1");
                 device.WaitFor("> B1");
                 device.WaitFor("> PWR1");
-                Assert.True(RunningProgram.WaitFor(() => trim.Invoke(new Func<string>(() => trim.txtMinCurrent.Text)).Equals("0.099")));
+                program.WaitForText(() => trim.txtMinCurrent, "0.099");
 
                 RunningProgram.Type(trim.txtMinCurrent, "0.500");
                 device.WaitFor("> ICAL3917");
-                Assert.True(RunningProgram.WaitFor(() => trim.Invoke(new Func<string>(() => trim.txtMinCurrent.Text)).Equals("0.501")));
+                program.WaitForText(() => trim.txtMinCurrent, "0.501");
 
-                In(trim, t => t.btnMinCurrentSave.PerformClick());
+                program.Press(() => trim.btnMinCurrentSave);
                 device.WaitFor("> ICALSAV1");
                 device.WaitFor("panel lock: 1 -> 0");
                 AssertMainWindowBack(program);
@@ -61,7 +56,7 @@ namespace FxCom.Tests
                 // The track bar is inverted: its thumb stands at Maximum - value + Minimum.
                 RunningProgram.Slide(trim.trkMinCurrent, 4012 - 3950 + 3816);
                 device.WaitFor("> ICAL3950");
-                In(trim, t => t.btnMinCurrentCancel.PerformClick());
+                program.Press(() => trim.btnMinCurrentCancel);
                 Assert.True(RunningProgram.WaitFor(() => device.Count("> ICAL3917") >= 2), "cancel did not send back the saved value");
                 Assert.Equal(1, device.Count("> ICALSAV1"));
                 AssertMainWindowBack(program);
@@ -105,7 +100,7 @@ namespace FxCom.Tests
                 Assert.True(RunningProgram.WaitFor(() => Text(box) == "Update firmware to \"F5000MED v1.01\"?"));
                 Press(box, "Cancel");
                 AssertMainWindowBack(program);
-                Assert.False(box.Invoke(new Func<bool>(() => box.Visible)).Equals(true));
+                Assert.False(program.Get(() => box.Visible));
                 Assert.Empty(device.Lines.Where(l => l.StartsWith("> BTLOADER") || l.StartsWith("> DATA")));
             }
         }
@@ -135,7 +130,7 @@ namespace FxCom.Tests
 
         private static void Press(FirmwareUpdateMsgBox box, string text)
         {
-            In(box, b => b.Controls.OfType<Button>().Single(c => c.Text == text).PerformClick());
+            box.Invoke(new Action(() => box.Controls.OfType<Button>().Single(c => c.Text == text).PerformClick()));
         }
     }
 }
