@@ -48,13 +48,12 @@ namespace MiroNix.modules.controller.inout
 			ESec = new EventArgsInt(EPrim.Value);
 		}
 		/// <summary>
-		/// Adding 0.5 to an int and casting back gives the same value, so the default is an
-		/// identity mapping.
+		/// The default is an identity mapping.
 		/// </summary>
 		protected	virtual void	sec2prim(EventArgsInt ESec, out EventArgsInt EPrim)
 		{
 			// this function needs to be overwritten in most cases
-			EPrim = new EventArgsInt((int)(ESec.Value + 0.5));
+			EPrim = new EventArgsInt(ESec.Value);
 		}
 		
 		

@@ -122,8 +122,7 @@ namespace MiroNix.modules.model.inout
 
 
         /// <summary>
-        /// Null stands for "resend the current state". A null Key while Items is null makes
-        /// ContainsKey throw.
+        /// Null stands for "resend the current state". A null Key clears the selection.
         /// </summary>
         protected override void preDistributeValue(object sender, ref GenArgsDict e)
         {
@@ -134,7 +133,7 @@ namespace MiroNix.modules.model.inout
             if (e.Items == null)
             {
                 e.Items = h_Dictionary;
-                if (!e.Items.ContainsKey(e.Key))
+                if (e.Key != null && !e.Items.ContainsKey(e.Key))
                 {
                     e.Key = h_CurrentItem;
                 }
