@@ -33,12 +33,12 @@ namespace MiroNix.modules.model.threadmanager
 		/// </summary>
 		protected override void main()
 		{
-			// Drains until a default (null) item marks the queue as empty, then merges batches
+			// Drains until the queue is empty or a null item ends the batch, then merges batches
 			// larger than one.
 			while (h_ThreadSaveQueue.Count > 0)
 			{
 				IList<T> list = new List<T>(8);
-				while (true)
+				while (h_ThreadSaveQueue.Count > 0)
 				{
 					T iT = h_ThreadSaveQueue.Dequeue();
 					// A null item ends the batch, so null items can never be queued as real work.
