@@ -59,14 +59,8 @@ namespace MiroNix.modules.controller.XmlImpEx
 				h_SapImpExpExContainer.Add(ex);
 			}
 
-			try
-			{
-				// The collected exception is thrown and caught at once, so callers never see
-				// import errors; files that failed are simply absent from Items.
-				h_SapImpExpExContainer.throwIfExOccurred();
-			}
-			catch(Exception)
-			{}
+			// The collected errors reach the caller; the files that were read stay in Items.
+			h_SapImpExpExContainer.throwIfExOccurred();
 		}
 	}
 }

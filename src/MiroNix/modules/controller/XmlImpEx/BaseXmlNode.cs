@@ -88,7 +88,7 @@ namespace MiroNix.modules.controller.XmlImpEx
 				FileInfo h_FileInfo = new FileInfo(h_FilePath);
 				h_FileInfo.Refresh();
 
-				using (FileStream h_FileStream = new FileStream(h_FilePath, FileMode.Open))
+				using (FileStream h_FileStream = new FileStream(h_FilePath, FileMode.Open, FileAccess.Read))
 				{
 					// Reset first so that a failed load leaves the default date rather than the
 					// date of an earlier file.
