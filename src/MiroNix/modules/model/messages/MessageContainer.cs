@@ -36,6 +36,8 @@ namespace MiroNix.modules.model.messages
         private volatile bool OutputFreeze;
         private volatile int OutputId;
         private volatile int NewOutputId;
+        // Held while a replay refills the output queue and while the timer sends a batch.
+        private Object h_OutputLocker = new Object();
 
 
         private bool b_Enable;
@@ -101,26 +103,29 @@ namespace MiroNix.modules.model.messages
 
         /// <summary>
         /// Sends at most 128 items per tick, so a backlog is drained over several ticks. Nothing is
-        /// dequeued while frozen or while no view is set.
+        /// dequeued while frozen or while no view is set. Ticks that overlap run one after another.
         /// </summary>
         private void outputTimerCallback(object state)
         {
-            if (h_IMView != null && !OutputFreeze)
+            lock (h_OutputLocker)
             {
-                int Count = h_OutputQueue.CountLatch;
-                if (Count > 128)
+                if (h_IMView != null && !OutputFreeze)
                 {
-                    Count = 128;
-                }
-                IList<IMessageItem> h_MessageItems = new List<IMessageItem>(Count);
+                    int Count = h_OutputQueue.CountLatch;
+                    if (Count > 128)
+                    {
+                        Count = 128;
+                    }
+                    IList<IMessageItem> h_MessageItems = new List<IMessageItem>(Count);
 
-                for (int i_Outputs = Count; i_Outputs > 0 && h_OutputQueue.CountLatch > 0; i_Outputs--)
-                {
-                    h_MessageItems.Add(h_OutputQueue.Dequeue());
-                }
-                if (h_MessageItems.Count > 0)
-                {
-                    h_IMView.addMessageItem(OutputId, h_MessageItems);
+                    for (int i_Outputs = Count; i_Outputs > 0 && h_OutputQueue.CountLatch > 0; i_Outputs--)
+                    {
+                        h_MessageItems.Add(h_OutputQueue.Dequeue());
+                    }
+                    if (h_MessageItems.Count > 0)
+                    {
+                        h_IMView.addMessageItem(OutputId, h_MessageItems);
+                    }
                 }
             }
         }
@@ -217,8 +222,9 @@ namespace MiroNix.modules.model.messages
 
         /// <summary>
         /// After draining the input, a changed OutputId causes the whole history to be replayed
-        /// into the output queue. The output queue keeps only the newest 4096 items, so a longer
-        /// history is cut short on replay.
+        /// into the output queue, and the timer sends none of it before the new id is set. The
+        /// output queue keeps only the newest 4096 items, so a longer history is cut short on
+        /// replay.
         /// </summary>
         private void collectorThreadWork()
         {
@@ -231,14 +237,17 @@ namespace MiroNix.modules.model.messages
                     MessageItems.Add(h_MessageItem);
                     h_OutputQueue.Enqueue(h_MessageItem);
                 }
-                if (OutputId != NewOutputId)
+                lock (h_OutputLocker)
                 {
-                    h_OutputQueue.Clear();
-                    foreach (MessageItem h_MessageItem in MessageItems)
+                    if (OutputId != NewOutputId)
                     {
-                        h_OutputQueue.Enqueue(h_MessageItem);
+                        h_OutputQueue.Clear();
+                        foreach (MessageItem h_MessageItem in MessageItems)
+                        {
+                            h_OutputQueue.Enqueue(h_MessageItem);
+                        }
+                        OutputId = NewOutputId;
                     }
-                    OutputId = NewOutputId;
                 }
             }while (!ExitCollectorThread);
         }
