@@ -129,8 +129,8 @@ namespace MiroNix.modules.model.serial
 
 
         /// <summary>
-        /// Does nothing if no frame was ever started. The frame fields are not cleared afterwards,
-        /// so later writes and reads still go to the disposed frame container.
+        /// Does nothing if no frame is running. Later writes and reads are no longer logged to the
+        /// completed frame.
         /// </summary>
         public void stopFrame()
         {
@@ -141,6 +141,8 @@ namespace MiroNix.modules.model.serial
                                             " Serial data frame completed" + Environment.NewLine,
                                             "Serial.Frame.Completed");                
                 h_FrameDataContainer.Dispose();
+                h_FrameDataContainer = null;
+                h_FrameMessageContainer = null;
             }
         }
 

@@ -34,5 +34,14 @@ namespace MiroNix.modules.model.threadmanager
 		{
 			doMain();
 		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				h_Timer.Dispose();
+			}
+			base.Dispose(disposing);
+		}
 	}
 }

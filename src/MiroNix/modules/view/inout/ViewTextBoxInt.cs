@@ -95,7 +95,9 @@ namespace MiroNix.modules.view.inout
 							d = postParseConvert(d);
 							d *= Math.Pow(10, i_DecimalCount);
 							// Parsed "12.345" with 2 decimals becomes 1234.5, which Math.Round
-							// turns into 1234 (round to even).
+							// turns into 1234 (round to even). Beyond the int range it is held at
+							// the nearest end.
+							d = Math.Max(int.MinValue, Math.Min(int.MaxValue, d));
 							raiseValueChanged(this, new GenArgsInt((int)Math.Round(d), GenSource));
 						}
 						else
