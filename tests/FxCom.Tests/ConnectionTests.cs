@@ -81,6 +81,8 @@ namespace FxCom.Tests
                     program.FinalizeAsTheProcessEnds();
                 }
                 Assert.Contains("<PORTNAME>" + LightSourceStandIn.Port + "</PORTNAME>", File.ReadAllText(AppData("SerialConfig.xml")));
+                // Another reader has the file open, as a viewer or a backup may.
+                using (File.Open(AppData("SerialConfig.xml"), FileMode.Open, FileAccess.Read, FileShare.Read))
                 using (var program = new RunningProgram())
                 {
                     program.WaitForText(() => program.Form.lblPortStatus, "Connected to device.");
