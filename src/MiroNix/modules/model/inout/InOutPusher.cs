@@ -38,13 +38,13 @@ namespace MiroNix.modules.model.inout
         {
             bool b_Changed = false;
 
-            // Until the first pull, LastOut is default(TValue), so pushing that value is skipped
-            // unless this is the first push. Push never updates LastOut.
+            // Pushing the value last exchanged is skipped unless this is the first push.
             if (!In.Equals(LastOut) || b_FirstPush)
             {
                 this.h_InOut.Value = In;
                 b_Changed = true;
             }
+            LastOut = In;
             b_FirstPush = false;
 
             return b_Changed;
