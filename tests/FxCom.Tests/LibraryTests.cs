@@ -19,14 +19,25 @@ namespace FxCom.Tests
             public PlainMerge() : base(false, false) { }
         }
 
+        private sealed class PlainDoubleMerge : InOutConMergeIntDouble
+        {
+            public PlainDoubleMerge() : base(false, false) { }
+        }
+
         [Fact]
-        public void TheDefaultMergeHandsANegativeValueOnUnchanged()
+        public void TheDefaultMergesMapANegativeValueBackToTheNearestInt()
         {
             PlainMerge merge = new PlainMerge();
             IInOutInt prim = InOutFactory.newIInOutInt(0, -100, 100).addIView(merge.h_IViewPrim);
             IInOutInt sec = InOutFactory.newIInOutInt(0, -100, 100).addIView(merge.h_IViewSec);
             sec.Value = -3;
             Assert.Equal(-3, prim.Value);
+
+            PlainDoubleMerge doubleMerge = new PlainDoubleMerge();
+            IInOutInt doublePrim = InOutFactory.newIInOutInt(0, -100, 100).addIView(doubleMerge.h_IViewPrim);
+            IInOutDouble doubleSec = InOutFactory.newIInOutDouble(0, -100, 100).addIView(doubleMerge.h_IViewSec);
+            doubleSec.Value = -2.7;
+            Assert.Equal(-3, doublePrim.Value);
         }
 
         [Fact]

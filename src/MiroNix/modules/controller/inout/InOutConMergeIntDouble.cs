@@ -54,13 +54,13 @@ namespace MiroNix.modules.controller.inout
 			ESec = new EventArgsDouble(EPrim.Value);
 		}
 		/// <summary>
-		/// Rounds half up by adding 0.5 and truncating. For example, 2.5 becomes 3 and 2.4 becomes
-		/// 2. Negative values truncate toward zero, so -2.7 becomes -2.
+		/// Rounds half up by adding 0.5 and rounding down. For example, 2.5 becomes 3, 2.4 becomes
+		/// 2 and -2.7 becomes -3.
 		/// </summary>
 		protected	virtual void	sec2prim(EventArgsDouble ESec, out EventArgsInt EPrim)
 		{
 			// this function needs to be overwritten in most cases
-			EPrim = new EventArgsInt((int)(ESec.Value + 0.5));
+			EPrim = new EventArgsInt((int)Math.Floor(ESec.Value + 0.5));
 		}
 		
 		
