@@ -34,9 +34,9 @@ namespace MwxCom.controller
         /// Bounds and default of the minimal-current trim value, used by both its InOut and its
         /// track bar. The default must stay inside the bounds: 3816 &lt;= 3993 &lt;= 4012.
         /// </summary>
-        private const int PRECICE_CURRENT_THRESHOLD_MIN = 3816;
-        private const int PRECICE_CURRENT_PRECENT1_MAX = 4012;
-        private const int PRECICE_CURRENT_PRECENT1_DEFAULT = 3993;
+        private const int PRECISE_CURRENT_THRESHOLD_MIN = 3816;
+        private const int PRECISE_CURRENT_PERCENT1_MAX = 4012;
+        private const int PRECISE_CURRENT_PERCENT1_DEFAULT = 3993;
 
         private Form1 h_FormMain;
         private FormTrimMinCurrent h_FormTrimMinCurrent;
@@ -55,7 +55,7 @@ namespace MwxCom.controller
         private IInOutBool h_TrimMinCurrentCancel;
         private IInOutBool h_StrobeEnable;
         private IInOutBool h_PanelLock;
-        private IInOutDouble h_Frequnecy;
+        private IInOutDouble h_Frequency;
         private IInOutInt h_StrobeBrightness;
         
         /// <summary>
@@ -165,15 +165,15 @@ namespace MwxCom.controller
 
             // Each merge object offers a primary and a secondary view. Adding both views to two
             // InOut values keeps those values linked.
-            MergePeriodeFrequency h_IIPFreqPerMerge = new MergePeriodeFrequency(false, true);
+            MergePeriodeFrequency h_PeriodeFrequencyMerge = new MergePeriodeFrequency(false, true);
             MergePeriodeLog h_PeriodLogMerge = new MergePeriodeLog();
             MergePeriodeLog h_DutyLogMerge = new MergePeriodeLog();
 
             //Add Inout Views
 
-            h_Frequnecy = InOutFactory.newIInOutDouble(5.0, 0.2, 5000.0)
+            h_Frequency = InOutFactory.newIInOutDouble(5.0, 0.2, 5000.0)
                 .addIView(new ViewTextBoxDouble(h_FormMain.txtFrequency))
-                .addIView(h_IIPFreqPerMerge.h_IViewSec);
+                .addIView(h_PeriodeFrequencyMerge.h_IViewSec);
 
             // The track bar range 0..100000 is not the period range; this value follows h_Periode
             // only through h_PeriodLogMerge.
@@ -187,7 +187,7 @@ namespace MwxCom.controller
             // other breaks this pairing.
             h_Periode = InOutFactory.newIInOutInt(2000, 2, 50000)
                 .addIView(new ViewTextBoxInt(h_FormMain.txtPeriode, 1))
-                .addIView(h_IIPFreqPerMerge.h_IViewPrim)
+                .addIView(h_PeriodeFrequencyMerge.h_IViewPrim)
                 .addIView(h_PeriodLogMerge.h_IViewPrim);
 
             h_DutyLog = InOutFactory.newIInOutInt(200, 0, 100000)
@@ -207,9 +207,9 @@ namespace MwxCom.controller
 
             // The views sit on the trim form but get the main form as invoker. The main form has a
             // window handle from Load on; the trim form gets one only once it is shown.
-            h_TrimMinCurrent = InOutFactory.newIInOutInt(PRECICE_CURRENT_PRECENT1_DEFAULT, PRECICE_CURRENT_THRESHOLD_MIN, PRECICE_CURRENT_PRECENT1_MAX)
+            h_TrimMinCurrent = InOutFactory.newIInOutInt(PRECISE_CURRENT_PERCENT1_DEFAULT, PRECISE_CURRENT_THRESHOLD_MIN, PRECISE_CURRENT_PERCENT1_MAX)
                 .addIView(new ViewTextBoxIntCurrent(h_FormTrimMinCurrent.txtMinCurrent).setInvoker(h_FormMain))
-                .addIView(new ViewTrackBarInt(h_FormTrimMinCurrent.trkMinCurrent, PRECICE_CURRENT_THRESHOLD_MIN, PRECICE_CURRENT_PRECENT1_MAX, true).setInvoker(h_FormMain));
+                .addIView(new ViewTrackBarInt(h_FormTrimMinCurrent.trkMinCurrent, PRECISE_CURRENT_THRESHOLD_MIN, PRECISE_CURRENT_PERCENT1_MAX, true).setInvoker(h_FormMain));
 
 
             h_Brightness = InOutFactory.newIInOutInt(50, 0, 100)

@@ -145,7 +145,7 @@ namespace FxCom.modules.controller.ProtocolFx
             private object mLocker;
             private Control mMainForm;
             private FirmwareUpdateMsgBox mMsgBox;
-            private int mProgess;
+            private int mProgress;
             private FxConnection mFx;
             private int mDataCounter;
             private readonly int MAX_BYTES_TO_WRITE = 512;
@@ -401,7 +401,7 @@ namespace FxCom.modules.controller.ProtocolFx
                         byte[] bootloader_check = mFx.ascii.GetBytes("BTLOADER");
                         mFx.writeCommand(mFx.aru8_WriteBuffer, ArrayEx.ConcatArrays<byte>(bootloader_check, mFx.ascii.GetBytes("1")));
                         mFx.RIndex = 0;
-                        mFx.readCommmand(mFx.aru8_ReadBuffer, bootloader_check, ref mFx.RIndex);
+                        mFx.readCommand(mFx.aru8_ReadBuffer, bootloader_check, ref mFx.RIndex);
                         if (mFx.readDecimal(mFx.aru8_ReadBuffer, ref mFx.RIndex) != 1)
                         {
                             abort("BTLOADER failure - ERROR:50");
@@ -497,7 +497,7 @@ namespace FxCom.modules.controller.ProtocolFx
                             byte[] bootloader_check = mFx.ascii.GetBytes("BTLOADER");
                             mFx.writeCommand(mFx.aru8_WriteBuffer, ArrayEx.ConcatArrays<byte>(bootloader_check, mFx.ascii.GetBytes("?")));
                             mFx.RIndex = 0;
-                            mFx.readCommmand(mFx.aru8_ReadBuffer, bootloader_check, ref mFx.RIndex);
+                            mFx.readCommand(mFx.aru8_ReadBuffer, bootloader_check, ref mFx.RIndex);
                             if (mFx.readDecimal(mFx.aru8_ReadBuffer, ref mFx.RIndex) == 1)
                             {
                                 mSerialValid = true;
@@ -526,7 +526,7 @@ namespace FxCom.modules.controller.ProtocolFx
                 byte[] data_check = mFx.ascii.GetBytes("DATA");
                 mFx.writeCommand(mFx.aru8_WriteBuffer, ArrayEx.ConcatArrays<byte>(data_check, mFx.ascii.GetBytes(mBrgValue.ToString())));
                 mFx.RIndex = 0;
-                mFx.readCommmand(mFx.aru8_ReadBuffer, data_check, ref mFx.RIndex);
+                mFx.readCommand(mFx.aru8_ReadBuffer, data_check, ref mFx.RIndex);
                 if (mFx.readDecimal(mFx.aru8_ReadBuffer, ref mFx.RIndex) != mBrgValue)
                 {
                     // A wrong echo disposes the port. The next call then throws
@@ -536,7 +536,7 @@ namespace FxCom.modules.controller.ProtocolFx
                 }
 
                 mDataCounter = 0;
-                mProgess = 0; // ===> Point of no return!
+                mProgress = 0; // ===> Point of no return!
                 mStopWatch = null;
                 // The host switches to the update rate only after the DATA command was
                 // acknowledged at the standard rate.
@@ -574,14 +574,14 @@ namespace FxCom.modules.controller.ProtocolFx
             /// Discards stale input, skips one line, then parses "BUFSIZE&lt;n&gt;" to learn how
             /// much room the device has left for data.
             /// </summary>
-            private int obtiainBufsize()
+            private int obtainBufsize()
             {
                 mFx.h_Serial.discardInBuffer();
                 mFx.RIndex = 0;
                 mFx.readString(mFx.aru8_ReadBuffer, ref mFx.RIndex);
                 mFx.RIndex = 0;
                 byte[] bufsize_check = mFx.ascii.GetBytes("BUFSIZE");
-                mFx.readCommmand(mFx.aru8_ReadBuffer, bufsize_check, ref mFx.RIndex);
+                mFx.readCommand(mFx.aru8_ReadBuffer, bufsize_check, ref mFx.RIndex);
                 return mFx.readDecimal(mFx.aru8_ReadBuffer, ref mFx.RIndex);
             }
 
@@ -604,7 +604,7 @@ namespace FxCom.modules.controller.ProtocolFx
 
                     // Fewer than BUFSIZE_RESERVE (200) free bytes on the device means this cycle
                     // sends nothing.
-                    if (obtiainBufsize() < BUFSIZE_RESERVE)
+                    if (obtainBufsize() < BUFSIZE_RESERVE)
                     {
                         return false;
                     }
@@ -651,12 +651,12 @@ namespace FxCom.modules.controller.ProtocolFx
                     if (mStopWatch.ElapsedMilliseconds > INVOKE_CYCLE_MILLIS)
                     {
                         mStopWatch.Restart();
-                        mProgess = totalProgressPercent(ProgressStatus.DATA, (double)(mDataCounter + 1 - bytesPending) / (double)(mDeviceApplication.Length + 1));
+                        mProgress = totalProgressPercent(ProgressStatus.DATA, (double)(mDataCounter + 1 - bytesPending) / (double)(mDeviceApplication.Length + 1));
 
                         mMainForm.BeginInvoke(new System.Action(() =>
                         {
-                            mMsgBox.setProgress(mProgess);
-                            mMsgBox.setText("Updating ... " + mProgess.ToString() + "%");
+                            mMsgBox.setProgress(mProgress);
+                            mMsgBox.setText("Updating ... " + mProgress.ToString() + "%");
                         }));
                     }
 
@@ -673,12 +673,12 @@ namespace FxCom.modules.controller.ProtocolFx
                 mFx.writeCommand(mFx.aru8_WriteBuffer, mFx.ascii.GetBytes(""));
                 int output = mFx.h_Serial.getBytesToWrite();
 
-                mProgess = totalProgressPercent(ProgressStatus.DATA, (mDataCounter + 1 - (double)output) / (double)(mDeviceApplication.Length + 1));
+                mProgress = totalProgressPercent(ProgressStatus.DATA, (mDataCounter + 1 - (double)output) / (double)(mDeviceApplication.Length + 1));
 
                 mMainForm.BeginInvoke(new System.Action(() =>
                 {
-                    mMsgBox.setProgress(mProgess);
-                    mMsgBox.setText("Updating ... " + mProgess.ToString() + "%");
+                    mMsgBox.setProgress(mProgress);
+                    mMsgBox.setText("Updating ... " + mProgress.ToString() + "%");
                 }));
 
                 mStopWatch = null;
@@ -731,7 +731,7 @@ namespace FxCom.modules.controller.ProtocolFx
                 // port, which leads to abort on the next step.
                 mFx.writeCommand(mFx.aru8_WriteBuffer, ArrayEx.ConcatArrays<byte>(check_check, mFx.ascii.GetBytes("1")));
                 mFx.RIndex = 0;
-                mFx.readCommmand(mFx.aru8_ReadBuffer, check_check, ref mFx.RIndex);
+                mFx.readCommand(mFx.aru8_ReadBuffer, check_check, ref mFx.RIndex);
                 if (mFx.readDecimal(mFx.aru8_ReadBuffer, ref mFx.RIndex) != 1)
                 {
                     mFx.h_Serial.Dispose();
@@ -758,7 +758,7 @@ namespace FxCom.modules.controller.ProtocolFx
                 byte[] check_check = mFx.ascii.GetBytes("CHECK");
                 mFx.writeCommand(mFx.aru8_WriteBuffer, ArrayEx.ConcatArrays<byte>(check_check, mFx.ascii.GetBytes("?")));
                 mFx.RIndex = 0;
-                mFx.readCommmand(mFx.aru8_ReadBuffer, check_check, ref mFx.RIndex);
+                mFx.readCommand(mFx.aru8_ReadBuffer, check_check, ref mFx.RIndex);
                 int resultCode = mFx.readDecimal(mFx.aru8_ReadBuffer, ref mFx.RIndex);
                 if (resultCode == 0)
                 {
@@ -767,11 +767,11 @@ namespace FxCom.modules.controller.ProtocolFx
                 }
                 else if (resultCode < 100)
                 {
-                    mProgess = totalProgressPercent(ProgressStatus.CHECK, (resultCode / 100.0));
+                    mProgress = totalProgressPercent(ProgressStatus.CHECK, (resultCode / 100.0));
                     mMainForm.BeginInvoke(new System.Action(() =>
                     {
-                        mMsgBox.setProgress(mProgess);
-                        mMsgBox.setText("Updating ... " + mProgess.ToString() + "%");
+                        mMsgBox.setProgress(mProgress);
+                        mMsgBox.setText("Updating ... " + mProgress.ToString() + "%");
                     }));
                     return false;
                 }
@@ -782,7 +782,7 @@ namespace FxCom.modules.controller.ProtocolFx
                     // progress messages, and the 10 s timeout covers the gaps between them.
                     mFx.writeCommand(mFx.aru8_WriteBuffer, ArrayEx.ConcatArrays<byte>(update_check, mFx.ascii.GetBytes("1")));
                     mFx.RIndex = 0;
-                    mFx.readCommmand(mFx.aru8_ReadBuffer, update_check, ref mFx.RIndex);
+                    mFx.readCommand(mFx.aru8_ReadBuffer, update_check, ref mFx.RIndex);
                     if (mFx.readDecimal(mFx.aru8_ReadBuffer, ref mFx.RIndex) != 1)
                     {
                         mFx.h_Serial.Dispose();
@@ -808,7 +808,7 @@ namespace FxCom.modules.controller.ProtocolFx
 
                 byte[] update_check = mFx.ascii.GetBytes("UPDATE");
                 mFx.RIndex = 0;
-                mFx.readCommmand(mFx.aru8_ReadBuffer, update_check, ref mFx.RIndex);
+                mFx.readCommand(mFx.aru8_ReadBuffer, update_check, ref mFx.RIndex);
                 int resultCode = mFx.readDecimal(mFx.aru8_ReadBuffer, ref mFx.RIndex);
 
                 if (resultCode == 0)
@@ -818,17 +818,17 @@ namespace FxCom.modules.controller.ProtocolFx
                 }
                 else if (resultCode < 100)
                 {
-                    mProgess = totalProgressPercent(ProgressStatus.PROGRAM, (resultCode / 100.0));
+                    mProgress = totalProgressPercent(ProgressStatus.PROGRAM, (resultCode / 100.0));
                     mMainForm.BeginInvoke(new System.Action(() =>
                     {
-                        mMsgBox.setProgress(mProgess);
-                        mMsgBox.setText("Updating ... " + mProgess.ToString() + "%");
+                        mMsgBox.setProgress(mProgress);
+                        mMsgBox.setText("Updating ... " + mProgress.ToString() + "%");
                     }));
                     return false;
                 }
                 else
                 {
-                    mProgess = totalProgressPercent(ProgressStatus.FINISHED, 1);
+                    mProgress = totalProgressPercent(ProgressStatus.FINISHED, 1);
 
                     mMainForm.Invoke(new System.Action(() =>
                                {
@@ -841,7 +841,7 @@ namespace FxCom.modules.controller.ProtocolFx
                     // dropped and the firmware is reconnected.
                     mFx.writeCommand(mFx.aru8_WriteBuffer, ArrayEx.ConcatArrays<byte>(update_check, mFx.ascii.GetBytes("0")));
                     mFx.RIndex = 0;
-                    mFx.readCommmand(mFx.aru8_ReadBuffer, update_check, ref mFx.RIndex);
+                    mFx.readCommand(mFx.aru8_ReadBuffer, update_check, ref mFx.RIndex);
                     if (mFx.readDecimal(mFx.aru8_ReadBuffer, ref mFx.RIndex) != 0)
                     {
                         abort("BTLOADER failure - ERROR:52");
@@ -911,7 +911,7 @@ namespace FxCom.modules.controller.ProtocolFx
                             byte[] bootloader_check = mFx.ascii.GetBytes("BTLOADER");
                             mFx.writeCommand(mFx.aru8_WriteBuffer, ArrayEx.ConcatArrays<byte>(bootloader_check, mFx.ascii.GetBytes("?")));
                             mFx.RIndex = 0;
-                            mFx.readCommmand(mFx.aru8_ReadBuffer, bootloader_check, ref mFx.RIndex);
+                            mFx.readCommand(mFx.aru8_ReadBuffer, bootloader_check, ref mFx.RIndex);
                             if (mFx.readDecimal(mFx.aru8_ReadBuffer, ref mFx.RIndex) == 0)
                             {
                                 mSerialValid = true;
@@ -934,8 +934,8 @@ namespace FxCom.modules.controller.ProtocolFx
                 mMainForm.Invoke(new System.Action(() =>
                 {
                     mMsgBox.setStatus(FirmwareUpdateMsgBox.Status.READY);
-                    mMsgBox.setProgress(mProgess);
-                    mMsgBox.setText("Updating ... " + mProgess.ToString() + "% FINISHED! Click OK to exit Bootloader.");
+                    mMsgBox.setProgress(mProgress);
+                    mMsgBox.setText("Updating ... " + mProgress.ToString() + "% FINISHED! Click OK to exit Bootloader.");
                     mMsgBox.requestInput();
                 }));
 
@@ -991,17 +991,17 @@ namespace FxCom.modules.controller.ProtocolFx
             {
                 if (mStopWatch.ElapsedMilliseconds > 20)
                 {
-                    mProgess++;
+                    mProgress++;
                 }
 
-                if (mProgess >= 100)
+                if (mProgress >= 100)
                 {
-                    mProgess = 100;
+                    mProgress = 100;
                     mMainForm.Invoke(new System.Action(() =>
                     {
                         mMsgBox.setStatus(FirmwareUpdateMsgBox.Status.READY);
-                        mMsgBox.setProgress(mProgess);
-                        mMsgBox.setText("Updating ... " + mProgess.ToString() + "% FINISHED! Click OK to exit Bootloader.");
+                        mMsgBox.setProgress(mProgress);
+                        mMsgBox.setText("Updating ... " + mProgress.ToString() + "% FINISHED! Click OK to exit Bootloader.");
                         mMsgBox.requestInput();
                     }));
                     mStatus = Status.DONE;
@@ -1013,8 +1013,8 @@ namespace FxCom.modules.controller.ProtocolFx
                 {
                     mMainForm.BeginInvoke(new System.Action(() =>
                     {
-                        mMsgBox.setProgress(mProgess);
-                        mMsgBox.setText("Updating ... " + mProgess.ToString() + "%");
+                        mMsgBox.setProgress(mProgress);
+                        mMsgBox.setText("Updating ... " + mProgress.ToString() + "%");
                     }));
                     return false;
                 }
@@ -1933,7 +1933,7 @@ namespace FxCom.modules.controller.ProtocolFx
             byte[] cmd;
             cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdReportStatus, ascii.GetBytes("0"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, cmd, ref RIndex);
+            readCommand(aru8_ReadBuffer, cmd, ref RIndex);
             readLineEnd(aru8_ReadBuffer, ref RIndex);
         }
 
@@ -1966,7 +1966,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdIcal, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdIcal, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdIcal, ref RIndex);
             i_IcalRead = readDecimal(aru8_ReadBuffer, ref RIndex);
         }
 
@@ -1975,7 +1975,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdBrightness, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdBrightness, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdBrightness, ref RIndex);
             i_BrightnessRead = readDecimal(aru8_ReadBuffer, ref RIndex);
             // Brightness is a percentage. A value outside 0..100 is treated as a protocol error.
             if (i_BrightnessRead < 0 || i_BrightnessRead > 100)
@@ -1993,7 +1993,7 @@ namespace FxCom.modules.controller.ProtocolFx
         {
             RIndex = 0;
             writeCommand(aru8_WriteBuffer, ascii.GetBytes(cmd + channel));
-            readCommmand(aru8_ReadBuffer, ascii.GetBytes(cmd), ref RIndex);
+            readCommand(aru8_ReadBuffer, ascii.GetBytes(cmd), ref RIndex);
             inoutInt.Value = readDecimal(aru8_ReadBuffer, ref RIndex);
         }
 
@@ -2002,7 +2002,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdStrobeLevel, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdStrobeLevel, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdStrobeLevel, ref RIndex);
             i_StrobeBrightness = readDecimal(aru8_ReadBuffer, ref RIndex);
             if (i_StrobeBrightness < 0 || i_StrobeBrightness > 100)
             {
@@ -2042,7 +2042,7 @@ namespace FxCom.modules.controller.ProtocolFx
             {
                 byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdIcal, ascii.GetBytes(i_IcalRead.ToString()));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, cmd, ref RIndex);
+                readCommand(aru8_ReadBuffer, cmd, ref RIndex);
                 readLineEnd(aru8_ReadBuffer, ref RIndex);
             }
         }
@@ -2074,7 +2074,7 @@ namespace FxCom.modules.controller.ProtocolFx
             {
                 byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdIcalSave, ascii.GetBytes("1"));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, cmd, ref RIndex);
+                readCommand(aru8_ReadBuffer, cmd, ref RIndex);
                 readLineEnd(aru8_ReadBuffer, ref RIndex);
                 i_IcalRestore = i_Ical;
             }
@@ -2142,7 +2142,7 @@ namespace FxCom.modules.controller.ProtocolFx
             {
                 byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdBrightness, ascii.GetBytes(i_BrightnessRead.ToString()));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, cmd, ref RIndex);
+                readCommand(aru8_ReadBuffer, cmd, ref RIndex);
                 readLineEnd(aru8_ReadBuffer, ref RIndex);
                 h_BrightnessOut.Value = i_BrightnessRead;
             }
@@ -2163,7 +2163,7 @@ namespace FxCom.modules.controller.ProtocolFx
             {
                 byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdStrobeLevel, ascii.GetBytes(i_StrobeBrightness.ToString()));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, aru8_CmdStrobeLevel, ref RIndex);
+                readCommand(aru8_ReadBuffer, aru8_CmdStrobeLevel, ref RIndex);
                 i_StrobeBrightness = readDecimal(aru8_ReadBuffer, ref RIndex);
                 h_StrobeBrightnessPusher.push(i_StrobeBrightness);
                 h_StrobeBrightnessOut.Value = i_StrobeBrightness;
@@ -2175,7 +2175,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdPwr, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdPwr, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdPwr, ref RIndex);
             // Only 0 and 1 are valid. Anything else reports on and disposes the port.
             switch (readDecimal(aru8_ReadBuffer, ref RIndex))
             {
@@ -2219,7 +2219,7 @@ namespace FxCom.modules.controller.ProtocolFx
             {
                 byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdPwr, ascii.GetBytes(b_Pwr ? "1" : "0"));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, aru8_CmdPwr, ref RIndex);
+                readCommand(aru8_ReadBuffer, aru8_CmdPwr, ref RIndex);
                 switch (readDecimal(aru8_ReadBuffer, ref RIndex))
                 {
                     case 0:
@@ -2244,7 +2244,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdLg, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdLg, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdLg, ref RIndex);
             switch (readDecimal(aru8_ReadBuffer, ref RIndex))
             {
                 case 0:
@@ -2264,7 +2264,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdEf, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdEf, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdEf, ref RIndex);
             i_ErrorFlags = readDecimal(aru8_ReadBuffer, ref RIndex);
 
             // Flags fit in 8 bits, so a value outside 0..255 is a protocol error.
@@ -2286,7 +2286,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdEf, ascii.GetBytes("0"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdEf, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdEf, ref RIndex);
             if (readDecimal(aru8_ReadBuffer, ref RIndex) != 0)
             {
                 h_Serial.Dispose();
@@ -2331,7 +2331,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdShutter, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdShutter, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdShutter, ref RIndex);
             // The shutter reply is inverted: 0 means light on and 1 means light off.
             switch (readDecimal(aru8_ReadBuffer, ref RIndex))
             {
@@ -2377,7 +2377,7 @@ namespace FxCom.modules.controller.ProtocolFx
                 // Inverted here too: light on is sent as "S0" and off as "S1".
                 byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdShutter, ascii.GetBytes(b_LedOnOff == true ? "0" : "1"));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, aru8_CmdShutter, ref RIndex);
+                readCommand(aru8_ReadBuffer, aru8_CmdShutter, ref RIndex);
                 switch (readDecimal(aru8_ReadBuffer, ref RIndex))
                 {
                     case 0:
@@ -2402,7 +2402,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdPanelLock, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdPanelLock, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdPanelLock, ref RIndex);
             switch (readDecimal(aru8_ReadBuffer, ref RIndex))
             {
                 case 0:
@@ -2444,7 +2444,7 @@ namespace FxCom.modules.controller.ProtocolFx
             {
                 byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdPanelLock, ascii.GetBytes(b_PanelLock ? "1" : "0"));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, cmd, ref RIndex);
+                readCommand(aru8_ReadBuffer, cmd, ref RIndex);
                 readLineEnd(aru8_ReadBuffer, ref RIndex);
             }
         }
@@ -2454,7 +2454,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdStrobeMode, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdStrobeMode, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdStrobeMode, ref RIndex);
             switch (readDecimal(aru8_ReadBuffer, ref RIndex))
             {
                 case 0:
@@ -2486,7 +2486,7 @@ namespace FxCom.modules.controller.ProtocolFx
                 h_StrobeFormsActivator.setIfChanged(b_StrobeMode);
                 byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdStrobeMode, ascii.GetBytes(b_StrobeMode ? "1" : "0"));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, cmd, ref RIndex);
+                readCommand(aru8_ReadBuffer, cmd, ref RIndex);
                 readLineEnd(aru8_ReadBuffer, ref RIndex);
             }
             else
@@ -2500,7 +2500,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdStrobeRun, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdStrobeRun, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdStrobeRun, ref RIndex);
             switch (readDecimal(aru8_ReadBuffer, ref RIndex))
             {
                 case 0:
@@ -2527,7 +2527,7 @@ namespace FxCom.modules.controller.ProtocolFx
             {
                 byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdStrobeRun, ascii.GetBytes(b_StrobeRun ? "1" : "0"));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, cmd, ref RIndex);
+                readCommand(aru8_ReadBuffer, cmd, ref RIndex);
                 readLineEnd(aru8_ReadBuffer, ref RIndex);
             }
         }
@@ -2541,7 +2541,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdStrobePulse, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdStrobePulse, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdStrobePulse, ref RIndex);
             try
             {
                 i_StrobePulse = (int)(readDecimalDouble(aru8_ReadBuffer, ref RIndex) * 10);
@@ -2573,7 +2573,7 @@ namespace FxCom.modules.controller.ProtocolFx
                         aru8_CmdStrobePulse,
                         ascii.GetBytes((i_StrobePulse / 10.0).ToString("0.0", CultureInfo.InvariantCulture)));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, cmd, ref RIndex);
+                readCommand(aru8_ReadBuffer, cmd, ref RIndex);
                 readLineEnd(aru8_ReadBuffer, ref RIndex);
             }
         }
@@ -2586,7 +2586,7 @@ namespace FxCom.modules.controller.ProtocolFx
             RIndex = 0;
             byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdStrobePeriode, ascii.GetBytes("?"));
             writeCommand(aru8_WriteBuffer, cmd);
-            readCommmand(aru8_ReadBuffer, aru8_CmdStrobePeriode, ref RIndex);
+            readCommand(aru8_ReadBuffer, aru8_CmdStrobePeriode, ref RIndex);
             try
             {
                 i_StrobePeriode = (int)((readDecimalDouble(aru8_ReadBuffer, ref RIndex) * 10));
@@ -2612,7 +2612,7 @@ namespace FxCom.modules.controller.ProtocolFx
             {
                 byte[] cmd = ArrayEx.ConcatArrays<byte>(aru8_CmdStrobePeriode, ascii.GetBytes((i_StrobePeriode / 10.0).ToString("0.0", CultureInfo.InvariantCulture)));
                 writeCommand(aru8_WriteBuffer, cmd);
-                readCommmand(aru8_ReadBuffer, cmd, ref RIndex);
+                readCommand(aru8_ReadBuffer, cmd, ref RIndex);
                 readLineEnd(aru8_ReadBuffer, ref RIndex);
             }
 
@@ -2758,7 +2758,7 @@ namespace FxCom.modules.controller.ProtocolFx
         /// Reads exactly as many bytes as the expected echo and compares them. A mismatch disposes
         /// the port, and the index still advances past the echo length.
         /// </summary>
-        private string readCommmand(byte[] aru8_RBuffer, byte[] aru8_Command, ref int StartIndex, int i_TimeOut = 0)
+        private string readCommand(byte[] aru8_RBuffer, byte[] aru8_Command, ref int StartIndex, int i_TimeOut = 0)
         {
             if (i_TimeOut != 0)
             {

@@ -9,6 +9,6 @@ namespace MiroNix.modules.controller.menu
 		/// <summary>
 		/// Raised with the new checked state.
 		/// </summary>
-		event EventHandler<EventArgsBool> ckeckedChanged;
+		event EventHandler<EventArgsBool> checkedChanged;
 	}
 }

@@ -26,11 +26,11 @@ namespace MiroNix.modules.model.menu
             this.b_Checked = b_Checked;
             h_ViewMenuItemsCheckbox = new List<IViewMenuCheckBox>(1);
 
-            this.ckeckedChanged += h_checkedChanged;
+            this.checkedChanged += h_checkedChanged;
             
             // Fires once during construction so the handler sees the initial state. A null handler
             // makes this throw.
-            this.ckeckedChanged(this, new EventArgsBool(this.b_Checked));
+            this.checkedChanged(this, new EventArgsBool(this.b_Checked));
 
         }
 
@@ -44,22 +44,22 @@ namespace MiroNix.modules.model.menu
         }
 
 
-        public event EventHandler<EventArgsBool> ckeckedChanged;
+        public event EventHandler<EventArgsBool> checkedChanged;
 
 
         public override IMenuItem4View addView(IViewMenuItem h_Item)
         {
-            IViewMenuCheckBox h_Cek = (IViewMenuCheckBox)h_Item;
+            IViewMenuCheckBox h_CheckBox = (IViewMenuCheckBox)h_Item;
 
-            if (!h_ViewMenuItemsCheckbox.Contains(h_Cek))
+            if (!h_ViewMenuItemsCheckbox.Contains(h_CheckBox))
             {
-                base.addView(h_Cek);
-                h_ViewMenuItemsCheckbox.Add(h_Cek);
+                base.addView(h_CheckBox);
+                h_ViewMenuItemsCheckbox.Add(h_CheckBox);
 
                 // A new view starts with the current state before it is wired, so this initial set
                 // does not come back through checkedChanged.
-                h_Cek.setChecked(this, new EventArgsBool(this.b_Checked));
-                h_Cek.checkedChanged += fireCheckedChanged;
+                h_CheckBox.setChecked(this, new EventArgsBool(this.b_Checked));
+                h_CheckBox.checkedChanged += fireCheckedChanged;
             }
 
             return this;
@@ -72,9 +72,9 @@ namespace MiroNix.modules.model.menu
         private void fireCheckedChanged(object sender, EventArgsBool e)
         {
             this.b_Checked = e.Value;
-            if (this.ckeckedChanged != null)
+            if (this.checkedChanged != null)
             {
-                this.ckeckedChanged(sender, e);
+                this.checkedChanged(sender, e);
             }
         }
     }

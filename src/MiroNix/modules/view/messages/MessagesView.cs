@@ -65,7 +65,7 @@ namespace MiroNix.modules.view.messages
 			// A new SaveInvoker per window, so its ready state belongs to this form and its loop
 			// only.
 			h_SaveInvoker = new SaveInvoker();
-			h_SaveInvoker.intiAppContext(h_MessagesForm);
+			h_SaveInvoker.initAppContext(h_MessagesForm);
 			//hier werden die Events angekoppelt
 			h_MessagesForm.Shown += new EventHandler(MessagesFormShown);
 			h_MessagesForm.Closed += new EventHandler(MessagesFormClosed);

@@ -22,7 +22,7 @@ namespace MiroNix.modules.view.messages
 			h_ReadyLocker = new object();
 		}
 
-		public void intiAppContext(Form h_MainForm)
+		public void initAppContext(Form h_MainForm)
 		{
 			lock (h_ReadyLocker)
 			{
