@@ -256,8 +256,6 @@ namespace MwxCom.controller
                 .addIView(new ViewComboDict(h_FormMain.cmbComport)),
                 Application.CommonAppDataPath + @"\SerialConfig.xml");
 
-            IMessageContainer h_MsgCont;
-
             //create fxconnection
             this.h_FxConnection = new FxConnection(
                 h_ComSelector,
@@ -317,7 +315,7 @@ namespace MwxCom.controller
                                 }))))
 
                 .setDataReportContainer(
-                    h_MsgCont = Msg.newMessageContainer()
+                    Msg.newMessageContainer()
                         .setMessagesView(new MessagesView("Serial data", global::FxCom.Properties.Resources.Photonic128, false))
                         .setClearOnClose(false))
 

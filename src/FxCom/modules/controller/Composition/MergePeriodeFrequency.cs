@@ -16,7 +16,7 @@ namespace FxCom.modules.controller.Composition
         protected override void prim2sec(EventArgsInt EPrim, out EventArgsDouble ESec)
         {
             // Frequency is 10000 / period, e.g. period 20000 gives 0.5.
-            ESec = new EventArgsDouble(10000.0 / (double)(EPrim.Value),null);
+            ESec = new EventArgsDouble(10000.0 / EPrim.Value,null);
             // Longer periods give smaller frequencies, so they get more decimals; 20000 shows as
             // 0.500000.
             if (EPrim.Value > 10000)
@@ -35,7 +35,7 @@ namespace FxCom.modules.controller.Composition
         {
 
             // Adding 0.5 before truncating rounds to nearest for positive values, e.g. frequency 3
-            // gives 3333.83, which becomes 3334.
+            // gives 3333.83, which becomes 3333.
             EPrim = new EventArgsInt((int)(1.0 / ESec.Value * 10000 + 0.5));
         }
     }

@@ -31,9 +31,9 @@ namespace FxCom.modules.controller.Composition
         {
             // c1 spreads the log range of offset periods over LogMax steps, so period PeriodeMin
             // maps to 0 and PeriodeMax maps to 100000 (log10(50200/201)/c1 = 1e5).
-            c1 = 1E-5 * Math.Log10((double)PeriodeMaxOffset / (double)PeriodeMinOffset);
+            c1 = 1E-5 * Math.Log10((double)PeriodeMaxOffset / PeriodeMinOffset);
             // The Pow term is 1, so c2 is 1/201 and a period of 1 yields log10(1) = 0.
-            c2 = 1.0 / (double)(PeriodeMinOffset) * Math.Pow(10,c1 * 0);
+            c2 = 1.0 / PeriodeMinOffset * Math.Pow(10,c1 * 0);
         }
 
         private int PeriodeMinOffset

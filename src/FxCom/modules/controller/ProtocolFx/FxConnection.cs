@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 
@@ -152,11 +151,11 @@ namespace FxCom.modules.controller.ProtocolFx
             private readonly int BUFSIZE_RESERVE = 200;
             private readonly int INVOKE_CYCLE_MILLIS = 30;
             private readonly int DATASTREAM_POST_MILLIS = 100;
-            private readonly int BRG_VALUE_9600 = 1666; // setBoudRate(9600) -> DATA-Command */
-            private readonly int BRG_VALUE_57600 = 277; // setBoudRate(57600) -> DATA-Command */
+            private const int BRG_VALUE_9600 = 1666; // setBoudRate(9600) -> DATA-Command */
+            private const int BRG_VALUE_57600 = 277; // setBoudRate(57600) -> DATA-Command */
             private readonly int STATUS_IDLE = 0;
             private readonly int STATUS_DATA = 1;
-            private int mBrgValue = 277;
+            private int mBrgValue = BRG_VALUE_57600;
             private int mBoudrateStandard = 9600;
             private int mBoudrateUpdate = 57600;
             private Stopwatch mStopWatch;
@@ -200,7 +199,6 @@ namespace FxCom.modules.controller.ProtocolFx
                 mLocker = new object();
                 mStatus = Status.IDLE;
                 mMsgBox = new FirmwareUpdateMsgBox();
-                Assembly assembly = Assembly.GetExecutingAssembly();
             }
 
 
@@ -226,7 +224,7 @@ namespace FxCom.modules.controller.ProtocolFx
                     }
                     if (mMenuItem != null)
                     {
-                        mMenuItem.setEnable(this, new MiroNix.globals.Events.EventArgsBool(this.activeUpdatePack == null ? false : true));
+                        mMenuItem.setEnable(this, new MiroNix.globals.Events.EventArgsBool(this.activeUpdatePack != null));
                     }
                 }
 
@@ -651,7 +649,7 @@ namespace FxCom.modules.controller.ProtocolFx
                     if (mStopWatch.ElapsedMilliseconds > INVOKE_CYCLE_MILLIS)
                     {
                         mStopWatch.Restart();
-                        mProgress = totalProgressPercent(ProgressStatus.DATA, (double)(mDataCounter + 1 - bytesPending) / (double)(mDeviceApplication.Length + 1));
+                        mProgress = totalProgressPercent(ProgressStatus.DATA, (double)(mDataCounter + 1 - bytesPending) / (mDeviceApplication.Length + 1));
 
                         mMainForm.BeginInvoke(new System.Action(() =>
                         {
@@ -673,7 +671,7 @@ namespace FxCom.modules.controller.ProtocolFx
                 mFx.writeCommand(mFx.aru8_WriteBuffer, mFx.ascii.GetBytes(""));
                 int output = mFx.h_Serial.getBytesToWrite();
 
-                mProgress = totalProgressPercent(ProgressStatus.DATA, (mDataCounter + 1 - (double)output) / (double)(mDeviceApplication.Length + 1));
+                mProgress = totalProgressPercent(ProgressStatus.DATA, (mDataCounter + 1 - (double)output) / (mDeviceApplication.Length + 1));
 
                 mMainForm.BeginInvoke(new System.Action(() =>
                 {
@@ -1005,8 +1003,6 @@ namespace FxCom.modules.controller.ProtocolFx
                         mMsgBox.requestInput();
                     }));
                     mStatus = Status.DONE;
-
-                    mStatus = Status.DONE;
                     return false;
                 }
                 else
@@ -1067,7 +1063,7 @@ namespace FxCom.modules.controller.ProtocolFx
                             tryUpdate();
                         })
                         );
-                        mMenuItem.setEnable(this, new MiroNix.globals.Events.EventArgsBool(this.activeUpdatePack == null ? false : true));
+                        mMenuItem.setEnable(this, new MiroNix.globals.Events.EventArgsBool(this.activeUpdatePack != null));
                     }
                 }
                 return mMenuItem;
@@ -1199,7 +1195,7 @@ namespace FxCom.modules.controller.ProtocolFx
             aru8_CmdStrobePeriode = ascii.GetBytes("SE");
 
             // Carriage return ends every command and every reply.
-            u8_LineEnd = (byte)13;
+            u8_LineEnd = 13;
 
             // Order matters: auto reports are switched off first so unsolicited status lines
             // cannot interleave with the replies to the queries that follow.
@@ -1956,8 +1952,8 @@ namespace FxCom.modules.controller.ProtocolFx
             h_ErrorReports.Value = resultstring;
             // The error string is compared as a whole, so any other text leaves both indicators
             // OK.
-            h_LightGuideOk.Value = (resultstring == "Light Guide") ? false : true;
-            h_TempOk.Value = (resultstring == "Temp.") ? false : true;
+            h_LightGuideOk.Value = resultstring != "Light Guide";
+            h_TempOk.Value = resultstring != "Temp.";
         }
 
         private void actionGetIcal(ref int RIndex, out int i_IcalRead)
@@ -2274,7 +2270,7 @@ namespace FxCom.modules.controller.ProtocolFx
             }
             // Any set flag marks the temperature indicator as not OK, not only the temperature
             // bits.
-            h_TempOk.Value = (i_ErrorFlags == 0) ? true : false;
+            h_TempOk.Value = i_ErrorFlags == 0;
             h_ErrorReports.Value = errorMessage(i_ErrorFlags);
         }
 

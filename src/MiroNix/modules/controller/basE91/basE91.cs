@@ -53,7 +53,7 @@ namespace MiroNix.modules.controller.basE91
 			{
 				// New bits are appended above the bits still pending; en counts how many are
 				// pending.
-				ebq |= ((sbyte)input[inputOffset + i] & 0xFF) << en;
+				ebq |= input[inputOffset + i] << en;
 				en += 8;
 				
 				// Once more than 13 bits are pending, one group of 13 or 14 bits becomes two

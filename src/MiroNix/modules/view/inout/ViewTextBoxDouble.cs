@@ -50,7 +50,7 @@ namespace MiroNix.modules.view.inout
 
 			// Only when this box itself sent the value does it select the text, ready to be typed
 			// over.
-			if ((object)this == sender && h_Control.Focused)
+			if (this == sender && h_Control.Focused)
 			{
 				h_Control.SelectAll();
 			}
@@ -75,7 +75,7 @@ namespace MiroNix.modules.view.inout
 
 				if (!h_Control.ReadOnly)
 				{
-					double i_Result;
+					double d_Result;
 
 					// The local decimal separator is mapped to '.' before parsing. Example: with a
 					// comma culture, "3,5" becomes "3.5" and parses as 3.5.
@@ -83,9 +83,9 @@ namespace MiroNix.modules.view.inout
                        h_Control.Text.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator), 
                        NumberStyles.Number, 
                        CultureInfo.InvariantCulture,
-				       out i_Result))
+				       out d_Result))
 					{
-                       raiseValueChanged(this, new GenArgsDouble(i_Result, GenSource));
+                       raiseValueChanged(this, new GenArgsDouble(d_Result, GenSource));
 					}
 					else
 					{
