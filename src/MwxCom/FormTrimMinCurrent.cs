@@ -7,9 +7,9 @@ namespace MwxCom
     public class FormTrimMinCurrent : Form
     {
         private IContainer components;
-        public GroupBox grpStrobeControl;
-        public System.Windows.Forms.Label lblPeriodeUnit;
-        public System.Windows.Forms.Label lblPeriode;
+        public GroupBox grpMinCurrent;
+        public System.Windows.Forms.Label lblMinCurrentUnit;
+        public System.Windows.Forms.Label lblMinCurrent;
         public System.Windows.Forms.TrackBar trkMinCurrent;
         public System.Windows.Forms.TextBox txtMinCurrent;
         public System.Windows.Forms.Button btnMinCurrentSave;
@@ -44,12 +44,12 @@ namespace MwxCom
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormTrimMinCurrent));
             this.btnMinCurrentSave = new System.Windows.Forms.Button();
             this.btnMinCurrentCancel = new System.Windows.Forms.Button();
-            this.grpStrobeControl = new System.Windows.Forms.GroupBox();
-            this.lblPeriodeUnit = new System.Windows.Forms.Label();
-            this.lblPeriode = new System.Windows.Forms.Label();
+            this.grpMinCurrent = new System.Windows.Forms.GroupBox();
+            this.lblMinCurrentUnit = new System.Windows.Forms.Label();
+            this.lblMinCurrent = new System.Windows.Forms.Label();
             this.trkMinCurrent = new System.Windows.Forms.TrackBar();
             this.txtMinCurrent = new System.Windows.Forms.TextBox();
-            this.grpStrobeControl.SuspendLayout();
+            this.grpMinCurrent.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.trkMinCurrent)).BeginInit();
             this.SuspendLayout();
           
@@ -76,40 +76,40 @@ namespace MwxCom
             this.btnMinCurrentCancel.Text = "Cancel";
             this.btnMinCurrentCancel.UseVisualStyleBackColor = true;
             // 
-            // grpStrobeControl
+            // grpMinCurrent
             // 
-            this.grpStrobeControl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.grpMinCurrent.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.grpStrobeControl.Controls.Add(this.lblPeriodeUnit);
-            this.grpStrobeControl.Controls.Add(this.lblPeriode);
-            this.grpStrobeControl.Controls.Add(this.trkMinCurrent);
-            this.grpStrobeControl.Controls.Add(this.txtMinCurrent);
-            this.grpStrobeControl.Location = new System.Drawing.Point(12, 12);
-            this.grpStrobeControl.Name = "grpStrobeControl";
-            this.grpStrobeControl.Size = new System.Drawing.Size(539, 74);
-            this.grpStrobeControl.TabIndex = 501;
-            this.grpStrobeControl.TabStop = false;
-            this.grpStrobeControl.Text = "LED-Current";
+            this.grpMinCurrent.Controls.Add(this.lblMinCurrentUnit);
+            this.grpMinCurrent.Controls.Add(this.lblMinCurrent);
+            this.grpMinCurrent.Controls.Add(this.trkMinCurrent);
+            this.grpMinCurrent.Controls.Add(this.txtMinCurrent);
+            this.grpMinCurrent.Location = new System.Drawing.Point(12, 12);
+            this.grpMinCurrent.Name = "grpMinCurrent";
+            this.grpMinCurrent.Size = new System.Drawing.Size(539, 74);
+            this.grpMinCurrent.TabIndex = 501;
+            this.grpMinCurrent.TabStop = false;
+            this.grpMinCurrent.Text = "LED-Current";
            
             // 
-            // lblPeriodeUnit
+            // lblMinCurrentUnit
             // 
-            this.lblPeriodeUnit.AutoSize = true;
-            this.lblPeriodeUnit.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblPeriodeUnit.Location = new System.Drawing.Point(159, 28);
-            this.lblPeriodeUnit.Name = "lblPeriodeUnit";
-            this.lblPeriodeUnit.Size = new System.Drawing.Size(20, 20);
-            this.lblPeriodeUnit.TabIndex = 22;
-            this.lblPeriodeUnit.Text = "A";
+            this.lblMinCurrentUnit.AutoSize = true;
+            this.lblMinCurrentUnit.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblMinCurrentUnit.Location = new System.Drawing.Point(159, 28);
+            this.lblMinCurrentUnit.Name = "lblMinCurrentUnit";
+            this.lblMinCurrentUnit.Size = new System.Drawing.Size(20, 20);
+            this.lblMinCurrentUnit.TabIndex = 22;
+            this.lblMinCurrentUnit.Text = "A";
             // 
-            // lblPeriode
+            // lblMinCurrent
             // 
-            this.lblPeriode.AutoSize = true;
-            this.lblPeriode.Location = new System.Drawing.Point(6, 33);
-            this.lblPeriode.Name = "lblPeriode";
-            this.lblPeriode.Size = new System.Drawing.Size(44, 13);
-            this.lblPeriode.TabIndex = 13;
-            this.lblPeriode.Text = "Current:";
+            this.lblMinCurrent.AutoSize = true;
+            this.lblMinCurrent.Location = new System.Drawing.Point(6, 33);
+            this.lblMinCurrent.Name = "lblMinCurrent";
+            this.lblMinCurrent.Size = new System.Drawing.Size(44, 13);
+            this.lblMinCurrent.TabIndex = 13;
+            this.lblMinCurrent.Text = "Current:";
             // 
             // trkMinCurrent
             // 
@@ -143,7 +143,7 @@ namespace MwxCom
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(562, 163);
-            this.Controls.Add(this.grpStrobeControl);
+            this.Controls.Add(this.grpMinCurrent);
             this.Controls.Add(this.btnMinCurrentSave);
             this.Controls.Add(this.btnMinCurrentCancel);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -155,8 +155,8 @@ namespace MwxCom
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "Trim minimal brightness";
             this.TopMost = true;
-            this.grpStrobeControl.ResumeLayout(false);
-            this.grpStrobeControl.PerformLayout();
+            this.grpMinCurrent.ResumeLayout(false);
+            this.grpMinCurrent.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.trkMinCurrent)).EndInit();
             this.ResumeLayout(false);
 

@@ -177,8 +177,8 @@ namespace MwxCom.controller
 
             // The track bar range 0..100000 is not the period range; this value follows h_Periode
             // only through h_PeriodLogMerge.
-            h_PeriodeLog = InOutFactory.newIInOutInt(2000, 0, 100000)
-                .addIView(new ViewTrackBarInt(h_FormMain.trkPeriode, 0, 100000, false))
+            h_PeriodeLog = InOutFactory.newIInOutInt(2000, MergePeriodeLog.LogMin, MergePeriodeLog.LogMax)
+                .addIView(new ViewTrackBarInt(h_FormMain.trkPeriode, MergePeriodeLog.LogMin, MergePeriodeLog.LogMax, false))
                 .addIView(h_PeriodLogMerge.h_IViewSec);
 
 
@@ -190,12 +190,12 @@ namespace MwxCom.controller
                 .addIView(h_PeriodeFrequencyMerge.h_IViewPrim)
                 .addIView(h_PeriodLogMerge.h_IViewPrim);
 
-            h_DutyLog = InOutFactory.newIInOutInt(200, 0, 100000)
-                .addIView(new ViewTrackBarInt(h_FormMain.trkDuty, 0, 100000, false))
+            h_DutyLog = InOutFactory.newIInOutInt(200, MergePeriodeLog.LogMin, MergePeriodeLog.LogMax)
+                .addIView(new ViewTrackBarInt(h_FormMain.trkDuty, MergePeriodeLog.LogMin, MergePeriodeLog.LogMax, false))
                 .addIView(h_DutyLogMerge.h_IViewSec);
 
             // Pulse length starts at 1, while the period starts at 2.
-            h_Duty = InOutFactory.newIInOutInt(200, 1, 50000)
+            h_Duty = InOutFactory.newIInOutInt(200, MergePeriodeLog.PeriodeMin, MergePeriodeLog.PeriodeMax)
                 .addIView(new ViewTextBoxInt(h_FormMain.txtDuty, 1))
                 .addIView(h_DutyLogMerge.h_IViewPrim);
 
