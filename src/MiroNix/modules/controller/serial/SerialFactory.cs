@@ -14,14 +14,14 @@ namespace MiroNix.modules.controller.serial
             ComSelector h_ComSelector = new ComSelector(h_IInOutComSelector);
             // The returned thread is not kept; comSelectorAction runs straight away and then every
             // 124 ms.
-            ThreadManager.newTimedThread(((IComSelector)h_ComSelector).comSelectorAction, 0, 124);
+            ThreadManager.newTimedThread(h_ComSelector.comSelectorAction, 0, 124);
             return h_ComSelector;
         }
 
         public static IComSelector newComselector(IInOutDict h_IInOutComSelector, String StorePath)
         {
             ComSelectorStored h_ComSelector = new ComSelectorStored(h_IInOutComSelector, StorePath);
-            ThreadManager.newTimedThread(((IComSelector)h_ComSelector).comSelectorAction, 0, 124);
+            ThreadManager.newTimedThread(h_ComSelector.comSelectorAction, 0, 124);
             return h_ComSelector;
         }
 
